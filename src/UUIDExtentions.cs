@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.NetworkInformation;
+using System.Security.Principal;
 using static CalleTo.JEF.JEF.Security;
 
 namespace CalleTo.JEF
@@ -13,19 +14,27 @@ namespace CalleTo.JEF
         /// joined by dashes, giving 14 groups such as "1A-2B-..." rather than the 8-4-4-4-12
         /// layout.
         /// </summary>
-        public static UUID GenerateV1(this UUID uuid)
+        public static UUID GenerateV1(this UUID uuid) => uuid.GenerateTimeBased(0x10, null);
+
+        /// <summary>
+        /// Version 2 puts localId in place of the low 32 bits of the time.
+        /// </summary>
+        private static UUID GenerateTimeBased(this UUID uuid, byte version, uint? localId)
         {
+            long time = DateTimeOffset.UtcNow.Ticks / 10000 + 0x01B21DD213814000;
+            if (localId != null)
+                time = (time & ~0xFFFFFFFFL) | localId.Value;
             // The 64-bit value is reversed on little-endian machines so the most significant byte
             // comes first in the text.
-            byte[] timestamp = BitConverter.GetBytes(DateTimeOffset.UtcNow.Ticks / 10000 + 0x01B21DD213814000);
+            byte[] timestamp = BitConverter.GetBytes(time);
             if (BitConverter.IsLittleEndian)
                 Array.Reverse(timestamp);
 
             byte[] macAddress = GetMacAddressBytes();
-            // These two steps replace the top nibble of the first byte with 1 and keep the low
-            // nibble; for example 0x3C becomes 0x1C.
+            // These two steps replace the top nibble of the first byte with the version and keep
+            // the low nibble; for example 0x3C becomes 0x1C for version 1.
             timestamp[0] &= 0x0F;
-            timestamp[0] |= 0x10;
+            timestamp[0] |= version;
 
             // These two steps force the top two bits of the first MAC byte to binary 10; for
             // example 0xFF becomes 0xBF and 0x00 becomes 0x80.
@@ -39,9 +48,14 @@ namespace CalleTo.JEF
             return uuid;
         }
 
+        /// <summary>
+        /// Version 2 (DCE Security): as GenerateV1, with the version nibble 2 and the low four time
+        /// bytes replaced by the local user id, the RID that ends the current user's SID.
+        /// </summary>
         public static UUID GenerateV2(this UUID uuid)
         {
-            throw new NotImplementedException("Not Implemented Yet");
+            string sid = WindowsIdentity.GetCurrent().User.Value;
+            return uuid.GenerateTimeBased(0x20, uint.Parse(sid.Substring(sid.LastIndexOf('-') + 1)));
         }
 
         public static UUID GenerateV4(this UUID uuid)
