@@ -102,7 +102,7 @@ namespace CalleTo.JEF
                     throw new ArgumentOutOfRangeException(nameof(driveLetter));
                 // The size is always taken in gigabytes; PartitionSize 1 becomes "-Size 1GB". The
                 // output is discarded and the call does not wait.
-                _ = CMD.ExecuteCommand($"Powershell -command ' New-Partition -DiskNumber {diskNumber} -DriveLetter {driveLetter} -Size {PartitionSize.ToString() + "GB"}'");
+                _ = CMD.ExecuteCommand($"Powershell -command \"New-Partition -DiskNumber {diskNumber} -DriveLetter {driveLetter} -Size {PartitionSize.ToString() + "GB"}\"");
             }
         }
 
@@ -131,12 +131,15 @@ namespace CalleTo.JEF
                 // Enum names map to sc start values: Delayed_Auto becomes "delayed-auto" and
                 // Demand becomes "demand".
                 sb.Append(" start= " + StartType.ToString().ToLower().Replace('_', '-'));
-                // The account is passed as the lowercased enum name, such as "networkservice" or
-                // "user".
-                sb.Append(" obj= " + ServiceAccount.ToString().ToLower());
+                // Built-in accounts are passed under the names sc takes, such as
+                // "NT AUTHORITY\NetworkService"; for User the account is the username.
+                if (ServiceAccount != ServiceAccount.User)
+                {
+                    sb.Append(" obj= " + (ServiceAccount == ServiceAccount.LocalSystem ? "LocalSystem" : QuoteArgument(@"NT AUTHORITY\" + ServiceAccount)));
+                }
                 if (!string.IsNullOrEmpty(username))
                 {
-                    sb.Append(" username= " + QuoteArgument(username));
+                    sb.Append(" obj= " + QuoteArgument(username));
                 }
                 if (!string.IsNullOrEmpty(password))
                 {
@@ -308,6 +311,7 @@ namespace CalleTo.JEF
                     {
                         proc.WaitForExit();
                     }
+                    proc.Dispose();
                     return output;
                 }
                 else

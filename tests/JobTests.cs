@@ -46,6 +46,14 @@ namespace CalleTo.JEF.Tests
                 Assert.Equal("Second description", key.GetValue("Description"));
             Service.Delete(name);
             Assert.Null(Registry.LocalMachine.OpenSubKey(keyPath));
+            Service.CreateService(name, null, @"C:\windows\system32\notepad.exe", ServiceStartType.Demand, ServiceAccount.NetworkService);
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
+                Assert.Equal(@"NT AUTHORITY\NetworkService", key.GetValue("ObjectName"));
+            Service.Delete(name);
+            Service.CreateService(name, null, @"C:\windows\system32\notepad.exe", ServiceStartType.Demand, ServiceAccount.User, null, @".\jef", "secret");
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
+                Assert.Equal(@".\jef", key.GetValue("ObjectName"));
+            Service.Delete(name);
         }
 
         [Fact]
@@ -56,7 +64,7 @@ namespace CalleTo.JEF.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => Disk.CreatePartition(1, 2, '1'));
             Assert.False(File.Exists(record));
             Disk.CreatePartition(1, 2, 'f');
-            Assert.Contains("New-Partition -DiskNumber 1 -DriveLetter f -Size 2GB", File.ReadAllText(record));
+            Assert.Equal("-command \"New-Partition -DiskNumber 1 -DriveLetter f -Size 2GB\"", File.ReadAllText(record).Trim());
         }
 
         [Fact]
