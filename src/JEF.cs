@@ -46,7 +46,7 @@ namespace CalleTo.JEF
         private delegate int EnumWindowsProc(IntPtr hwnd, int lParam);
 
         [DllImport("user32.Dll")]
-        private static extern int EnumWindows(EnumWindowsProc x, int y);
+        private static extern int EnumWindows(EnumWindowsProc lpEnumFunc, int lParam);
 
         [DllImport("user32.dll")]
         private static extern int GetWindowThreadProcessId(IntPtr handle, out int processId);
@@ -75,10 +75,10 @@ namespace CalleTo.JEF
 
             public static bool IsUserAdministrator()
             {
-                var identity = new WindowsPrincipal(WindowsIdentity.GetCurrent());
+                var principal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
                 // S-1-5-32-544 is the well-known SID of the built-in Administrators group, matched
                 // against the claims of the current token.
-                Claim? roleClaim = identity.Claims.FirstOrDefault(c => c.Value == "S-1-5-32-544");
+                Claim? roleClaim = principal.Claims.FirstOrDefault(c => c.Value == "S-1-5-32-544");
                 return roleClaim != null;
             }
         }
@@ -346,10 +346,10 @@ namespace CalleTo.JEF
             /// The argument travels to WindowEnum as lParam and is compared with each window's
             /// thread id.
             /// </summary>
-            internal static IntPtr[] GetWindowHandlesForThread(int threadHandle)
+            internal static IntPtr[] GetWindowHandlesForThread(int threadId)
             {
                 results.Clear();
-                EnumWindows(WindowEnum, threadHandle);
+                EnumWindows(WindowEnum, threadId);
 
                 return results.ToArray();
             }
