@@ -102,7 +102,7 @@ namespace CalleTo.JEF
                     throw new ArgumentOutOfRangeException(nameof(driveLetter));
                 // The size is always taken in gigabytes; PartitionSize 1 becomes "-Size 1GB". The
                 // output is discarded and the call does not wait.
-                _ = CMD.ExecuteCommand($"Powershell -command \"New-Partition -DiskNumber {diskNumber} -DriveLetter {driveLetter} -Size {PartitionSize.ToString() + "GB"}\"");
+                _ = CMD.ExecuteCommand($"Powershell -command \"New-Partition -DiskNumber {diskNumber} -DriveLetter {driveLetter} -Size {PartitionSize}GB\"");
             }
         }
 
@@ -356,8 +356,7 @@ namespace CalleTo.JEF
 
             internal static int WindowEnum(IntPtr hWnd, int lParam)
             {
-                int processId = 0;
-                int threadId = GetWindowThreadProcessId(hWnd, out processId);
+                int threadId = GetWindowThreadProcessId(hWnd, out _);
 
                 // The thread id comes from the return value; the process id from the out parameter
                 // is not used.
@@ -372,8 +371,7 @@ namespace CalleTo.JEF
 
             internal static IntPtr WindowGet(Process pro)
             {
-                IntPtr hWnd = pro.MainWindowHandle;
-                return hWnd;
+                return pro.MainWindowHandle;
             }
         }
 
@@ -703,8 +701,8 @@ namespace CalleTo.JEF
             /// <param name="input"></param>
             public static string Base64Encode(string input)
             {
-                var bytes = System.Text.Encoding.UTF8.GetBytes(input);
-                return System.Convert.ToBase64String(bytes);
+                var bytes = Encoding.UTF8.GetBytes(input);
+                return Convert.ToBase64String(bytes);
             }
 
             /// <summary>
@@ -714,7 +712,7 @@ namespace CalleTo.JEF
             public static string Base64Decode(string input)
             {
                 var bytes = Convert.FromBase64String(input);
-                return System.Text.Encoding.UTF8.GetString(bytes);
+                return Encoding.UTF8.GetString(bytes);
             }
 
             /// <summary>
@@ -728,7 +726,7 @@ namespace CalleTo.JEF
                 byte[] bytes = new byte[digits / 2];
                 RandomNumberGenerator.Fill(bytes);
 
-                string hex = string.Concat(bytes.Select(x => x.ToString("X2")).ToArray());
+                string hex = string.Concat(bytes.Select(x => x.ToString("X2")));
                 if (digits % 2 == 0) return hex;
                 else return hex + RandomNumberGenerator.GetInt32(16).ToString("X");
             }
@@ -767,7 +765,7 @@ namespace CalleTo.JEF
             /// <param name="defaultValue"></param>
             public static bool IsInList<T>(List<T> array, T value, bool defaultValue = false)
             {
-                foreach (T val in array.ToArray())
+                foreach (T val in array)
                 {
                     // Values match by their ToString text, so 1 and "1" in a List<object> are
                     // equal. A null element or value throws.
@@ -785,7 +783,7 @@ namespace CalleTo.JEF
             /// <param name="defaultValue"></param>
             public static string GetValueFromListKey<T>(List<T> array, string key, string defaultValue = null)
             {
-                foreach (T val in array.ToArray())
+                foreach (T val in array)
                 {
                     // Returns the first element that contains key, with every occurrence of key
                     // removed; for example, "port=80" with key "port=" gives "80".
@@ -804,13 +802,13 @@ namespace CalleTo.JEF
             /// <param name="defaultValue"></param>
             public static bool DoesKeyStartWith<T>(List<T> list, string include, bool defaultValue = false)
             {
-                for (int i = 0; i < list.ToArray().Length; i++)
+                for (int i = 0; i < list.Count; i++)
                 {
                     // StartsWith with a string argument uses the current culture for the
                     // comparison.
                     if (list[i].ToString().StartsWith(include)) return true;
                 }
-            return defaultValue;
+                return defaultValue;
             }
         }
     }

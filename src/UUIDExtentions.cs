@@ -42,7 +42,7 @@ namespace CalleTo.JEF
             macAddress[0] |= 0x80;
 
             var bytes = timestamp.Concat(macAddress).ToArray();
-            string id = string.Join("-", bytes.Select(b => b.ToString("X2")).ToArray());
+            string id = string.Join("-", bytes.Select(b => b.ToString("X2")));
 
             uuid.ID = ConvertStringToSecure(id);
             return uuid;
